@@ -49,6 +49,7 @@ public class ButtonBuddy : MonoBehaviour {
 
     public void redoRate()
     {
+        PlayerDataController.getInstance().setDidRate(true);
         Application.OpenURL("https://play.google.com/store/apps/details?id=com.vellerel.gomg");
     }
 }

@@ -64,6 +64,7 @@ public class SettingsController : MonoBehaviour {
             PlayerPrefs.SetInt("MusicToggle", 1);
             AudioListener.volume = 1.0f;
         }
+        SettingsData.getInstance().setParam("MusicToggle", (AudioListener.volume > 0).ToString());
     }
 
     private void updateSettingsState()
