@@ -36,13 +36,14 @@ public static class Program
     }
 
     /// <summary>
-    /// a fresh world with every scene registered, at the first scene
+    /// a fresh world with every scene registered, at the first scene's first frame
     /// </summary>
     public static void start()
     {
         Host.reset();
         Scenes.register();
         SceneManager.LoadScene(0);
+        Host.step();
     }
 
     public static void command(string line)

@@ -75,22 +75,25 @@ public abstract class Play : IDisposable
     }
 
     /// <summary>
-    /// runs frames until the condition holds, failing after the given seconds
+    /// runs frames until the condition holds, failing after the given seconds; returns the seconds
     /// </summary>
-    protected static void waitFor(Func<bool> condition, float seconds = 30)
+    protected static float waitFor(Func<bool> condition, float seconds = 30)
     {
-        for (float waited = 0; !condition(); waited += Host.frameStep)
+        float waited = 0;
+        for (; !condition(); waited += Host.frameStep)
         {
             Assert.True(waited < seconds, "timed out");
             Host.step();
         }
+        return waited;
     }
 
     /// <summary>
-    /// taps each wolf as soon as it is on the screen, until the condition holds
+    /// taps each wolf as soon as it is on the screen, until the condition holds; returns the taps
     /// </summary>
-    protected static void defend(Func<bool> condition, float seconds = 60)
+    protected static int defend(Func<bool> condition, float seconds = 60)
     {
+        int taps = 0;
         waitFor(() =>
         {
             Enemy wolf = wolves.FirstOrDefault(w => w.transform.position.x > 0 && w.transform.position.y > 0
@@ -98,8 +101,10 @@ public abstract class Play : IDisposable
             if (wolf)
             {
                 tap(wolf.transform.position);
+                taps++;
             }
             return condition();
         }, seconds);
+        return taps;
     }
 }
