@@ -44,13 +44,14 @@ public class MenuTests : Play
         Assert.False(clicked.yesButton.activeSelf);
         run("press Back");
         Assert.False(clicked.gameObject.activeSelf);
-        PlayerDataController.getInstance().addCurrency(15);
+        // a price equal to the balance is affordable
+        PlayerDataController.getInstance().addCurrency(10);
         run("click ItemTemplate(Clone)#1 itemClicked");
         Assert.True(clicked.yesButton.activeSelf);
         run("click ClickedItem purchaseItem");
         Assert.False(clicked.gameObject.activeSelf);
-        Assert.Equal(5, PlayerDataController.getInstance().getCurrency());
-        Assert.Equal("5", Object.FindObjectsOfType<StoreController>().Single().currencyText.text);
+        Assert.Equal(0, PlayerDataController.getInstance().getCurrency());
+        Assert.Equal("0", Object.FindObjectsOfType<StoreController>().Single().currencyText.text);
         Assert.True(PlayerDataController.getInstance().ownsItem(templates[0].item));
         Assert.True(templates[0].unlockedText.gameObject.activeSelf);
         Assert.False(templates[0].price.gameObject.activeSelf);
@@ -58,7 +59,7 @@ public class MenuTests : Play
         Assert.False(clicked.gameObject.activeSelf);
         run("click ItemTemplate(Clone)#2 itemClicked", "click ClickedItem unSetItem");
         Assert.False(clicked.gameObject.activeSelf);
-        Assert.Equal(5, PlayerDataController.getInstance().getCurrency());
+        Assert.Equal(0, PlayerDataController.getInstance().getCurrency());
     }
 
     [Fact]

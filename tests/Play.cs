@@ -15,7 +15,7 @@ public abstract class Play : IDisposable
 {
     private readonly TextWriter console = Console.Out;
     private readonly StringWriter output = new StringWriter();
-    protected readonly string data = Path.Combine(Path.GetTempPath(), "goat-tests", Guid.NewGuid().ToString());
+    private readonly string data = Path.Combine(Path.GetTempPath(), "goat-tests", Guid.NewGuid().ToString());
 
     protected Play()
     {
@@ -23,6 +23,7 @@ public abstract class Play : IDisposable
         Console.SetOut(output);
         Application.isEditor = true;
         UnityEngine.Random.InitState(3);
+        // the game's statics as a new process has them
         Pausable.paused = GameController.usingPowerUp = GameController.freezeTimePowerUp = false;
         Program.start();
     }
@@ -30,6 +31,10 @@ public abstract class Play : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
+        if (Directory.Exists(data))
+        {
+            Directory.Delete(data, true);
+        }
     }
 
     /// <summary>

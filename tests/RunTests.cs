@@ -6,9 +6,17 @@ using Xunit;
 /// <summary>
 /// The start run as its own process, as a player runs it.
 /// </summary>
-public class RunTests
+public class RunTests : IDisposable
 {
     private readonly string data = Path.Combine(Path.GetTempPath(), "goat-tests", Guid.NewGuid().ToString());
+
+    public void Dispose()
+    {
+        if (Directory.Exists(data))
+        {
+            Directory.Delete(data, true);
+        }
+    }
 
     /// <summary>
     /// runs the start with these commands as its input; returns its exit code and output
