@@ -51,11 +51,12 @@ namespace GoogleMobileAds.Api
     public class RewardBasedVideoAd
     {
         public static RewardBasedVideoAd Instance { get; } = new RewardBasedVideoAd();
-        private string adUnitId;
 
+        /// <summary>
+        /// The game only loads the rewarded video, so there is nothing to keep.
+        /// </summary>
         public void LoadAd(AdRequest request, string adUnitId)
         {
-            this.adUnitId = adUnitId;
         }
     }
 
