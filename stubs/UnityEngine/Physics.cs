@@ -12,7 +12,7 @@ namespace UnityEngine
         public Vector2 velocity;
     }
 
-    public class Collider2D : Behaviour
+    public abstract class Collider2D : Behaviour
     {
         public bool isTrigger;
 
@@ -24,15 +24,7 @@ namespace UnityEngine
         /// <summary>
         /// The distance from the point to this shape (0 inside it).
         /// </summary>
-        internal virtual float distance(Vector2 point)
-        {
-            return 0;
-        }
-
-        internal virtual float reach
-        {
-            get { return 0; }
-        }
+        internal abstract float distance(Vector2 point);
     }
 
     public class CircleCollider2D : Collider2D
@@ -42,11 +34,6 @@ namespace UnityEngine
         internal override float distance(Vector2 point)
         {
             return Math.Max(0, Vector2.Distance(point, center) - radius);
-        }
-
-        internal override float reach
-        {
-            get { return radius; }
         }
     }
 
@@ -98,8 +85,8 @@ namespace UnityEngine
                     Collider2D a = all[i], b = all[j];
                     // A circle is tested as its centre against the other shape grown by its radius;
                     // two boxes by their nearest corners.
-                    bool overlap = b is CircleCollider2D ? a.distance(b.center) < b.reach
-                        : a is CircleCollider2D ? b.distance(a.center) < a.reach
+                    bool overlap = b is CircleCollider2D bCircle ? a.distance(b.center) < bCircle.radius
+                        : a is CircleCollider2D aCircle ? b.distance(a.center) < aCircle.radius
                         : boxesOverlap((BoxCollider2D)a, (BoxCollider2D)b);
                     if ((a.isTrigger || b.isTrigger) && overlap && now.Add((a, b)) && !touching.Contains((a, b)))
                     {
