@@ -97,7 +97,6 @@ namespace UnityEngine
             Time.deltaTime = frameStep * Time.timeScale;
             Time.time += Time.deltaTime;
             Time.realtime += frameStep;
-            objects.ToList().ForEach(awake);
             Physics2D.step();
             var scripts = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
             foreach (MonoBehaviour script in scripts.Where(live))
