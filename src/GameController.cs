@@ -520,6 +520,7 @@ public class GameController : Pausable
         daytimeBackground.SetBool("WaveActive", true);
         // Uses the prefab's z, not the current goat's z.
         currentPlayer.transform.position = new Vector3(screenWidth / 2, screenHeight / 2, player.transform.position.z);
+        currentPlayer.setMoveAllow(true);
         if (milkImage.gameObject.activeSelf)
         {
             milkImage.gameObject.SetActive(false);

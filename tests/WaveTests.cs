@@ -58,6 +58,10 @@ public class WaveTests : Play
         Assert.Equal(1, PlayerDataController.getInstance().getCurrency());
         // the wave-complete clip ends and the next wave starts by itself
         waitFor(() => gc.currentPlayer.anim.GetBool("WaveActive"));
+        // the goat wanders again
+        Vector3 centre = gc.currentPlayer.transform.position;
+        run("wait 1.5");
+        Assert.NotEqual(centre, gc.currentPlayer.transform.position);
         int secondWave = defend(() => gc.milkGame);
         Assert.True(secondWave > firstWave);
         Assert.Equal("Day 2 Complete", gc.waveCompleteText.text);
