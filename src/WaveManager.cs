@@ -91,8 +91,9 @@ public class WaveManager : MonoBehaviour
     }
 
     /// <summary>
-    /// remove and destroy a dead wolf - the last one of a wave that has sent all its wolves completes it,
-    /// and the next wave starts once waveStart has set the goat going again
+    /// remove and destroy a dead wolf - the last one of a wave that has sent all its wolves completes it
+    /// once no power-up is running (a nuke that killed it ends first), and the next wave starts once
+    /// waveStart has set the goat going again
     /// </summary>
     /// <param name="enemy"></param>
     public void enemieKilled(Enemy enemy)
@@ -100,14 +101,18 @@ public class WaveManager : MonoBehaviour
         Destroy(enemy.gameObject);
         if (alive.Remove(enemy) && alive.Count == 0 && getWaveEnding() && !GameController.gc.failed)
         {
-            GameController.gc.waveComplete();
-            Wave++;
             StartCoroutine(nextWave());
         }
     }
 
     private IEnumerator nextWave()
     {
+        while (GameController.usingPowerUp)
+        {
+            yield return null;
+        }
+        GameController.gc.waveComplete();
+        Wave++;
         yield return new WaitUntil(() => GameController.gc.currentPlayer.anim.GetBool("WaveActive"));
         restartWave();
     }

@@ -87,6 +87,20 @@ public class PowerUpTests : Play
     }
 
     [Fact]
+    public void a_nuke_that_kills_the_last_wolf_of_a_wave_leaves_the_next_wave_its_points_by_the_second()
+    {
+        // with this seed the nuke comes after the wave's second wolf, so its scream waits for the last
+        UnityEngine.Random.InitState(8);
+        tap(appeared("Nuke").transform.position);
+        waitFor(() => gc.milkGame);
+        waitFor(() => gc.currentPlayer.anim.GetBool("WaveActive"));
+        Assert.False(GameController.usingPowerUp);
+        int score = ScoreHandler.getScore();
+        run("wait 2");
+        Assert.True(ScoreHandler.getScore() > score);
+    }
+
+    [Fact]
     public void wolves_chase_the_decoy_until_it_explodes()
     {
         tap(appeared("Decoy").transform.position);
