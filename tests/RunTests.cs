@@ -57,6 +57,7 @@ public class RunTests : IDisposable
         Assert.Contains("sound: shopSong", output);
         (code, output) = start("click Buttons targScene Store\nshow\n");
         Assert.Contains("scene Store", output);
+        Assert.DoesNotContain("sound: menuSong", output);
         Assert.DoesNotContain("sound: shopSong", output);
     }
 }

@@ -89,7 +89,7 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// One frame: physics, Start, Update, due invokes, due coroutines, then destroys.
+        /// One frame: physics, Start, play-on-awake clips, Update, due invokes, due coroutines, then destroys.
         /// </summary>
         public static void step()
         {
@@ -107,6 +107,7 @@ namespace UnityEngine
                     call(script, "Start", new object[0]);
                 }
             }
+            AudioSource.playAwakened();
             foreach (MonoBehaviour script in scripts.Where(live))
             {
                 call(script, "Update", new object[0]);

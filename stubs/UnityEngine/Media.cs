@@ -2,6 +2,7 @@
 // is drawn; a sound that the player would hear is written as one line to standard output.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -150,13 +151,24 @@ namespace UnityEngine
         public AudioClip clip;
         public float pitch = 1;
         public bool playOnAwake = true;
+        private static List<AudioSource> awakened = new List<AudioSource>();
 
         private void Awake()
         {
             if (playOnAwake && clip)
             {
-                Play();
+                awakened.Add(this);
             }
+        }
+
+        /// <summary>
+        /// Plays the play-on-awake clips in their first frame, once its Start calls have run, as
+        /// the listener's volume set there applies to them.
+        /// </summary>
+        internal static void playAwakened()
+        {
+            awakened.Where(Host.live).ToList().ForEach(source => source.Play());
+            awakened.Clear();
         }
 
         public void Play()
