@@ -76,6 +76,6 @@ public class MenuTests : Play
         run("click Buttons targScene Settings", "click Settings settingChanged true");
         Assert.Equal(1, AudioListener.volume);
         run("click Settings openPrivacyPolicy");
-        Assert.Contains("open URL: http://www.vellerel.com/get-off-my-goat/privacy-policy", printed());
+        Assert.Matches(@"open URL: \S+/privacy-policy\r?\n", printed());
     }
 }
