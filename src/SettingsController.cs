@@ -53,9 +53,8 @@ public class SettingsController : MonoBehaviour {
 
     public void settingChanged(bool setting)
     {
-        // The preference flips between 1 and -1. A missing key counts as 1, so the first change
-        // mutes all audio.
-        if(PlayerPrefs.GetInt("MusicToggle",1) > 0)
+        // The toggle's new state is kept as 1 (music on) or -1 (muted) and sets the volume.
+        if(!setting)
         {
             PlayerPrefs.SetInt("MusicToggle", -1);
             AudioListener.volume = 0.0f;

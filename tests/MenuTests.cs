@@ -65,7 +65,10 @@ public class MenuTests : Play
     [Fact]
     public void the_music_toggle_mutes_and_is_remembered()
     {
-        run("click Buttons targScene Settings", "click Settings settingChanged false");
+        // the toggle's new state is applied, not flipped
+        run("click Buttons targScene Settings", "click Settings settingChanged true");
+        Assert.Equal(1, AudioListener.volume);
+        run("click Settings settingChanged false");
         Assert.Equal(0, AudioListener.volume);
         run("click Buttons targScene Title", "click Buttons targScene Settings");
         Toggle toggle = Object.FindObjectsOfType<Toggle>().Single();
