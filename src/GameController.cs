@@ -842,8 +842,9 @@ public class GameController : Pausable
         yield return new WaitUntil(() => firstWolfTapped == true);
         ninaPanel.SetActive(false);
         touchIcon.SetActive(false);
-        // Only the animation pause is undone here; the speed pause set above stays in place.
+        // Both pauses set above are undone, so every wolf runs again.
         Pausable.pauseAnimation(false);
+        Pausable.pauseSpeed(false);
         Pausable.paused = false;
         pausedGame = false;
         PlayerDataController.getInstance().setTutoralDone(true);

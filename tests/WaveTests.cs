@@ -107,6 +107,18 @@ public class WaveTests : Play
         Assert.False(gc.ninaPanel.activeSelf);
         Assert.False(Pausable.paused);
         Assert.True(PlayerDataController.getInstance().getTutoralDone());
+        // a tap on a wolf that came during the tutorial ends it too, and the first wolf runs again
+        Program.start();
+        startGame(tutorialDone: false);
+        waitFor(() => gc.ninaPanel.activeSelf);
+        Enemy first = wolves.Single();
+        waitFor(() => wolves.Length == 2, 5);
+        Vector3 second = wolves.Single(w => w != first).transform.position;
+        tap(new Vector2(System.Math.Clamp(second.x, 0f, GameController.screenWidth), System.Math.Max(second.y, 0f)));
+        held = first.transform.position;
+        run("wait 0.5");
+        Assert.False(Pausable.paused);
+        Assert.NotEqual(held, first.transform.position);
     }
 
     [Fact]
