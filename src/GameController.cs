@@ -897,7 +897,7 @@ public class GameController : Pausable
         // Resets the fill and scale so the next nuke starts from empty.
         rainbow.GetComponent<Image>().fillAmount = 0;
         rainbow.transform.localScale = new Vector3(1, 1, 1);
-        // Speed pause is left on and is not undone here.
+        Pausable.pauseSpeed(false);
         Pausable.pauseAnimation(false);
         currentPlayer.setMoveAllow(true);
         usingPowerUp = false;
