@@ -114,6 +114,9 @@ public class GameController : Pausable
             // themselves before any setup runs.
             gc = this;
             addSelf(this);
+            // A game left while freeze or nuke ran leaves these static flags set; a new game has none.
+            usingPowerUp = false;
+            freezeTimePowerUp = false;
         }
         else
         {

@@ -57,6 +57,15 @@ public class PowerUpTests : Play
     }
 
     [Fact]
+    public void a_game_left_during_a_freeze_leaves_the_next_game_its_wolves_and_points()
+    {
+        tap(appeared("Freeze").transform.position);
+        run("click GameController pauseManager", "click GameController backToHome", "click Buttons targScene Game", "wait 5");
+        Assert.NotEmpty(wolves);
+        Assert.True(ScoreHandler.getScore() > 0);
+    }
+
+    [Fact]
     public void double_score_doubles_a_kill()
     {
         tap(appeared("Double").transform.position);
