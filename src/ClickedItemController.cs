@@ -52,9 +52,14 @@ public class ClickedItemController : MonoBehaviour {
         {
             return;
         }
+        // An owned item opens no purchase screen, so one owned here was just bought: no refusal.
+        bool bought = PlayerDataController.getInstance().ownsItem(item);
         item = null;
         yesButton.SetActive(false);
         gameObject.SetActive(false);
-        StoreController.refusePurchaseItem();
+        if (!bought)
+        {
+            StoreController.refusePurchaseItem();
+        }
     }
 }
