@@ -23,8 +23,8 @@ public abstract class Play : IDisposable
         Console.SetOut(output);
         Application.isEditor = true;
         UnityEngine.Random.InitState(3);
-        // the game's statics as a new process has them
-        Pausable.paused = GameController.usingPowerUp = GameController.freezeTimePowerUp = false;
+        // the pause flag as a new process has it; a new game clears the power-up flags itself
+        Pausable.paused = false;
         Program.start();
     }
 
