@@ -120,7 +120,7 @@ public class GameController : Pausable
         }
         else
         {
-            Destroy(base.gameObject);
+            Destroy(gameObject);
             return;
         }
 
@@ -242,13 +242,13 @@ public class GameController : Pausable
 
                 // The particle effect plays only when the hit kills the wolf; the hit sound plays
                 // on every wolf hit.
-                if ((targ.GetComponent<Enemy>() as Enemy).hitKilled())
+                if (targ.GetComponent<Enemy>().hitKilled())
                 {
 
 	                if (recylcedPS != null)
 		                {
-			                recylcedPS[this.spotInPs].transform.position = targ.transform.position;
-			                recylcedPS[this.spotInPs].Play();
+			                recylcedPS[spotInPs].transform.position = targ.transform.position;
+			                recylcedPS[spotInPs].Play();
 		                }
                     // The index wraps around the pool size, so it stays in 0 to 4.
                     spotInPs = (spotInPs + 1) % recylcedPS.Length;
@@ -260,7 +260,7 @@ public class GameController : Pausable
             //the sheild powerUp - if the goat already has a sheild do not start a new one - must use the patience powerUp to do get more use
 
             case "Sheild":
-                Destroy((targ.gameObject));
+                Destroy(targ.gameObject);
                 // A second shield pickup while shielded is used up and gives nothing.
                 if (currentPlayer.getShielded() ==  false)
                 {
@@ -269,12 +269,12 @@ public class GameController : Pausable
                 break;
             //time stop powerUp     
             case "Time":
-                Destroy((targ.gameObject));
+                Destroy(targ.gameObject);
                 StartCoroutine("timeStop");
                 break;
             //double score
             case "Double":
-                Destroy((targ.gameObject));
+                Destroy(targ.gameObject);
                 StartCoroutine("doubleSeason");
                 break;
             //goat
@@ -286,7 +286,7 @@ public class GameController : Pausable
                 // The coroutine is started before the pickup is destroyed; screamNuke may wait for
                 // enemies before doing anything.
                 StartCoroutine("screamNuke");
-                Destroy((targ.gameObject));
+                Destroy(targ.gameObject);
                 break;
             //the milk game only
             case "Milk":
@@ -643,7 +643,7 @@ public class GameController : Pausable
         // Double score lasts half as long as freeze, using the countdown field of 8 seconds, so 4
         // seconds.
         float tempCountdown = countdown / 2;
-        while ((tempCountdown) > 0)
+        while (tempCountdown > 0)
         {
             // The yield here only skips one frame; time still runs down on the next line in the
             // same pass.
@@ -697,7 +697,7 @@ public class GameController : Pausable
         Pausable.pauseSpeed(true);
         Pausable.pauseAnimation(true);
         float tempCountdown = countdown;
-        while ((tempCountdown) > 0)
+        while (tempCountdown > 0)
         {
             if (paused)
             {
@@ -819,7 +819,7 @@ public class GameController : Pausable
     {
         // Slows time bit by bit with a step that grows each frame. Example: steps of 0.005, then
         // 0.00625, then 0.0075, until what is left is smaller than the step.
-        float decreaseNumber = 0 + decreaseAmount;
+        float decreaseNumber = decreaseAmount;
         while (Time.timeScale > 0)
         {
             if (Time.timeScale < decreaseNumber) {
