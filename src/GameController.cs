@@ -184,7 +184,7 @@ public class GameController : Pausable
         if (Input.touchCount > 0 && Input.touches[0].phase == TouchPhase.Began)
         {
             touches = Input.touches;
-            bool touchMissed = false;
+            bool touchHit = false;
             for (int i = 0; i < touches.Length; i++)
             {
                 // The 0.25 radius gives taps some slack; only the first collider found in the
@@ -192,14 +192,12 @@ public class GameController : Pausable
                 if (Physics2D.OverlapCircle(cam.ScreenToWorldPoint(Input.GetTouch(i).position), 0.25f) != null
                     && Input.touches[i].phase == TouchPhase.Began)
                 {
-                    // Despite its name, this flag is true when a touch hit something, so a miss is
-                    // counted only when no touch hit anything.
-                    touchMissed = true;
+                    touchHit = true;
                     hitSomething(Physics2D.OverlapCircle(cam.ScreenToWorldPoint(Input.GetTouch(i).position), 0.25f));
                 }
             }
             // A tap that hits nothing while paused does not break the streak.
-            if (!touchMissed && !Pausable.paused)
+            if (!touchHit && !Pausable.paused)
             {
                 ScoreHandler.missed();
             }
