@@ -84,11 +84,11 @@ public class Player : Pausable
         }
         else if (acc.x > 0 && !flipped)
         {
-            this.GetComponent<SpriteRenderer>().flipX = true;
+            GetComponent<SpriteRenderer>().flipX = true;
             flipped = true;
         }
        
-        anim.SetFloat("VerticalVelocity", this.rb.velocity.y);
+        anim.SetFloat("VerticalVelocity", rb.velocity.y);
         wallLock();
     }
 
@@ -131,17 +131,17 @@ public class Player : Pausable
         Vector3 pos = transform.position;
         // Side and bottom walls are held back by offset; the top is held at playspaceHeight with
         // no offset.
-        if (pos.x <= this.offset)
+        if (pos.x <= offset)
         {
             pos.x = offset;
         }
-        else if (pos.x >= GameController.screenWidth - this.offset)
+        else if (pos.x >= GameController.screenWidth - offset)
         {
-            pos.x = GameController.screenWidth - this.offset;
+            pos.x = GameController.screenWidth - offset;
         }
-        if (pos.y <= this.offset)
+        if (pos.y <= offset)
         {
-            pos.y = this.offset;
+            pos.y = offset;
         }
         else if (pos.y >= GameController.playspaceHeight)
         {
@@ -219,7 +219,7 @@ public class Player : Pausable
     /// <returns></returns>
     public bool getShielded()
     {
-        return this.shielded;
+        return shielded;
     }
 
 }
