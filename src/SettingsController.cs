@@ -68,14 +68,13 @@ public class SettingsController : MonoBehaviour {
 
     private void updateSettingsState()
     {
-        Toggle[] Condition = FindObjectsOfType<Toggle>();
-        foreach (Toggle t in Condition)
+        Toggle[] toggles = FindObjectsOfType<Toggle>();
+        foreach (Toggle t in toggles)
         {
             string settingsValue = SettingsData.getInstance().getParamData(t.gameObject.name, true.ToString());
             // bool.Parse accepts only "True" or "False", ignoring case. An unset entry falls back
             // to true.ToString().
-            bool boolVal = bool.Parse(settingsValue);
-            t.isOn = boolVal;
+            t.isOn = bool.Parse(settingsValue);
             Sprite swap;
             // A toggle whose name and state have no entry gets a null sprite.
             imageMap.TryGetValue(new Pair(t.gameObject.name, t.isOn), out swap);
