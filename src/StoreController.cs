@@ -39,21 +39,21 @@ public class StoreController : MonoBehaviour
         PlayerDataController loader = PlayerDataController.getInstance();
         for (int i = 0; i < items.Length; i++)
         {
-            RectTransform temp = Instantiate(itemTemplate, Vector3.zero, Quaternion.identity).GetComponent<RectTransform>();
-            Bounds imageBounds = temp.GetComponent<Image>().sprite.bounds;
+            RectTransform templateRect = Instantiate(itemTemplate, Vector3.zero, Quaternion.identity).GetComponent<RectTransform>();
+            Bounds imageBounds = templateRect.GetComponent<Image>().sprite.bounds;
             float ratio = imageBounds.size.y / imageBounds.size.x;
             // The size is read after parenting, since a stretched rect takes its width from the
             // parent.
-            temp.SetParent(content.transform, false);
+            templateRect.SetParent(content.transform, false);
             // Height follows the sprite's aspect ratio at the slot width. For example, a 200-wide
             // slot with a 100x50 sprite gets height 100.
-            temp.sizeDelta = new Vector2(temp.sizeDelta.x, temp.rect.size.x * ratio);
-            Vector3 localPos = temp.localPosition;
+            templateRect.sizeDelta = new Vector2(templateRect.sizeDelta.x, templateRect.rect.size.x * ratio);
+            Vector3 localPos = templateRect.localPosition;
             // Items stack downward from the content's pivot, with item i centred at -(i + 0.5)
             // heights. For example, height 100 puts item 2 at -250.
-            localPos.y = temp.sizeDelta.y * -i - temp.sizeDelta.y / 2;
-            temp.localPosition = localPos;
-            temp.GetComponent<ItemTemplate>().setItem(items[i], loader.ownsItem(items[i]));
+            localPos.y = templateRect.sizeDelta.y * -i - templateRect.sizeDelta.y / 2;
+            templateRect.localPosition = localPos;
+            templateRect.GetComponent<ItemTemplate>().setItem(items[i], loader.ownsItem(items[i]));
         }
         audioSource.PlayOneShot(enterStore);
     }
